@@ -6,15 +6,16 @@ namespace Zennofen.SpectrumViewer {
     using System.Drawing.Printing;
     using System.Windows.Forms;
     using Zennofen.SpectrumViewer.Calculation;
-    using C1.Win.C1FlexGrid;
-    using C1.Win.C1FlexGrid.Util;
-    using DataNamespace;
+    using Zennofen.SpectrumViewer.Data;
     using Elegant.Ui;
     using NationalInstruments.UI;
     using NationalInstruments.UI.WindowsForms;
 
     using Point = NationalInstruments.UI.Point;
-    using Spectrum = DataNamespace.Spectrum;
+    using Spectrum = Zennofen.SpectrumViewer.Data.Spectrum;
+    using Button = Elegant.Ui.Button;
+    using ComboBox = Elegant.Ui.ComboBox;
+    using NumericUpDown = Elegant.Ui.NumericUpDown;
 
     /// <summary>
     /// The main form of the application.
@@ -42,11 +43,6 @@ namespace Zennofen.SpectrumViewer {
         private RibbonGroup zoomGroup;
         private FormFrameSkinner formFrameSkinner;
         private ApplicationMenu applicationMenu;
-        private SplitContainer splitter;
-        private ScatterGraph graphCtrl;
-        private ScatterPlot scatterPlot1;
-        private XAxis xAxis;
-        private YAxis yAxis;
         private Button openButton;
         private OpenFileDialog openSpectrumDlg;
         private MultiSelectTreeView treeView;
@@ -64,8 +60,6 @@ namespace Zennofen.SpectrumViewer {
         private NumericUpDown arithmetricValueBox;
         private Button spectralAdditionButton;
         private Button spectralSubtractionButton;
-        private XYCursor cursor1;
-        private XYCursor cursor2;
         private ToggleButton showCursorsButton;
         private Button spectralWipeButton;
         private Button averageButton;

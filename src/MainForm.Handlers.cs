@@ -706,7 +706,7 @@ namespace Zennofen.SpectrumViewer
 
         private void OnTreeViewDrawNode(object sender, DrawTreeNodeEventArgs e)
         {
-            using (Brush background = new SolidBrush(e.Node.BackColor.IsEmpty ? treeView.BackColor : e.Node.BackColor))
+            using (Brush background = new SolidBrush(treeView.SelectedNodes.Contains(e.Node) ? SystemColors.Highlight : treeView.BackColor))
             {
                 e.Graphics.FillRectangle(background, e.Bounds);
             }

@@ -144,7 +144,7 @@ namespace Elegant.Ui
     }
 
     /// <summary>
-    /// A button that opens its popup beside itself.
+    /// A button that opens its popup beside the menu that holds it.
     /// </summary>
     public class DropDown : Button
     {
@@ -157,7 +157,7 @@ namespace Elegant.Ui
             base.OnClick(e);
             if (Popup != null)
             {
-                Popup.Show(this, new System.Drawing.Point(Width, 0));
+                Popup.Show(this, new System.Drawing.Point(Parent.Width - Left, 0));
             }
         }
     }

@@ -435,13 +435,24 @@ namespace NationalInstruments.UI.WindowsForms
         }
 
         /// <summary>
-        /// Draws the graph into the given bounds, as for a printed page.
+        /// Draws the graph into the given bounds, in hundredths of an inch as on a printed page. It
+        /// is drawn on an image of 200 dots an inch first, since a printer's text measures
+        /// differ from its drawing under Mono.
         /// </summary>
         public void Draw(Graphics graphics, Rectangle bounds)
         {
-            GraphPane pane = zedGraph.GraphPane.Clone();
-            pane.ReSize(graphics, bounds);
-            pane.Draw(graphics);
+            using (Bitmap image = new Bitmap(bounds.Width * 2, bounds.Height * 2))
+            {
+                image.SetResolution(200, 200);
+                using (Graphics imageGraphics = Graphics.FromImage(image))
+                {
+                    imageGraphics.Clear(Color.White);
+                    GraphPane pane = zedGraph.GraphPane.Clone();
+                    pane.ReSize(imageGraphics, new RectangleF(0, 0, image.Width, image.Height));
+                    pane.Draw(imageGraphics);
+                }
+                graphics.DrawImage(image, bounds);
+            }
         }
 
         /// <summary>

@@ -4,12 +4,44 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
 using Zennofen.SpectrumViewer.Data;
 
 namespace Zennofen.SpectrumViewer.Tests
 {
+    /// <summary>
+    /// Tests that each start the program's main window.
+    /// </summary>
+    [Apartment(ApartmentState.STA)]
+    public abstract class WindowTests
+    {
+        protected MainWindow window;
+
+        [SetUp]
+        public void OpenWindow()
+        {
+            window = new MainWindow();
+        }
+
+        [TearDown]
+        public void CloseWindow()
+        {
+            window.Dispose();
+        }
+
+        /// <summary>
+        /// Opens a text file of x and y columns and selects its spectrum.
+        /// </summary>
+        protected Spectrum OpenSpectrum(string name, double[] x, double[] y)
+        {
+            window.Open(MainWindow.TextFile(name, x, y));
+            window.Select(window.Spectra.Count - 1);
+            return window.Spectra.Last();
+        }
+    }
+
     /// <summary>
     /// Drives the program's main window as a user does: clicks its buttons and answers its
     /// dialogs. Message boxes are read and closed; other dialogs take the queued answers in turn.
@@ -18,7 +50,7 @@ namespace Zennofen.SpectrumViewer.Tests
     {
         private readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
         private readonly HashSet<Form> answered = new HashSet<Form>();
-        private readonly Timer timer = new Timer { Interval = 50 };
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 
         public MainWindow()
         {
@@ -49,6 +81,8 @@ namespace Zennofen.SpectrumViewer.Tests
         public void Click(string field)
         {
             Press(Get<Control>(field));
+            // A common dialog shows the same form each time it opens.
+            answered.Clear();
             Assert.That(answers, Is.Empty, "a dialog that was to be answered did not show");
         }
 
@@ -129,8 +163,7 @@ namespace Zennofen.SpectrumViewer.Tests
         /// </summary>
         public static string TextFile(string name, double[] x, double[] y)
         {
-            string path = Path.Combine(TestContext.CurrentContext.WorkDirectory, "data", name);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            string path = DataPath(name);
             File.WriteAllLines(path, x.Select((value, i) => value.ToString(CultureInfo.InvariantCulture) + "\t" + y[i].ToString(CultureInfo.InvariantCulture)));
             return path;
         }
@@ -164,6 +197,14 @@ namespace Zennofen.SpectrumViewer.Tests
         {
             timer.Dispose();
             Form.Dispose();
+        }
+
+        public static string DataPath(string name)
+        {
+            string path = Path.Combine(TestContext.CurrentContext.WorkDirectory, "data", TestContext.CurrentContext.Test.Name.GetHashCode().ToString("x"), name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.Delete(path);
+            return path;
         }
     }
 }

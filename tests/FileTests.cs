@@ -179,8 +179,6 @@ namespace Zennofen.SpectrumViewer.Tests
         {
             OpenSpectrum("exit.txt", X, Y).Modified = true;
             Control exitButton = MainWindow.ControlsOf(window.Get<Control>("applicationMenu")).OfType<Button>().Single(button => button.Text == "Exit");
-            string settings = Path.Combine(TestSettings.UserFolder, "PAS Spectrum Viewer", "Settings.txt");
-            File.Delete(settings);
 
             window.Choose("Cancel");
             MainWindow.Press(exitButton);
@@ -190,7 +188,7 @@ namespace Zennofen.SpectrumViewer.Tests
             window.Choose("No");
             MainWindow.Press(exitButton);
             Assert.That(window.Form.IsDisposed);
-            Assert.That(File.Exists(settings));
+            Assert.That(File.Exists(TestSettings.SettingsFile));
         }
 
         [Test]

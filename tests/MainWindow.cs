@@ -22,6 +22,10 @@ namespace Zennofen.SpectrumViewer.Tests
         [SetUp]
         public void OpenWindow()
         {
+            if (File.Exists(TestSettings.SettingsFile))
+            {
+                File.Delete(TestSettings.SettingsFile);
+            }
             window = new MainWindow();
         }
 
@@ -49,7 +53,7 @@ namespace Zennofen.SpectrumViewer.Tests
     public sealed class MainWindow : IDisposable
     {
         private readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
-        private readonly HashSet<Form> answered = new HashSet<Form>();
+        private readonly Dictionary<Form, DateTime> answered = new Dictionary<Form, DateTime>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 
         public MainWindow()
@@ -102,11 +106,13 @@ namespace Zennofen.SpectrumViewer.Tests
         /// </summary>
         public MainWindow Type(string text)
         {
-            return Answer(dialog =>
-            {
-                ControlsOf(dialog).OfType<TextBox>().First().Text = text;
-                ButtonOf(dialog, "OK").PerformClick();
-            });
+            return Answer(dialog => TypeInto(dialog, text));
+        }
+
+        public static void TypeInto(Form dialog, string text)
+        {
+            ControlsOf(dialog).OfType<TextBox>().First().Text = text;
+            ButtonOf(dialog, "OK").PerformClick();
         }
 
         public MainWindow Choose(string button)
@@ -170,12 +176,18 @@ namespace Zennofen.SpectrumViewer.Tests
 
         private void OnTick(object sender, EventArgs e)
         {
-            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(form => form != Form && form.Visible && form.Modal && !answered.Contains(form));
-            if (dialog == null)
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(form => form != Form && form.Visible && form.Modal);
+            if (dialog != null && answered.ContainsKey(dialog) && DateTime.Now - answered[dialog] > TimeSpan.FromSeconds(10))
+            {
+                // An answer that left its dialog open would keep the test waiting for ever.
+                Messages.Add("dialog left open: " + dialog.Text);
+                dialog.Close();
+            }
+            if (dialog == null || answered.ContainsKey(dialog))
             {
                 return;
             }
-            answered.Add(dialog);
+            answered[dialog] = DateTime.Now;
             FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             if (text != null)
             {
@@ -184,7 +196,10 @@ namespace Zennofen.SpectrumViewer.Tests
             }
             else if (answers.Count > 0)
             {
-                answers.Dequeue()(dialog);
+                // Answered from the dialog's own message loop, so that a message box that the
+                // answer brings up is closed by the next tick.
+                Action<Form> answer = answers.Dequeue();
+                dialog.BeginInvoke(new Action(() => answer(dialog)));
             }
             else
             {

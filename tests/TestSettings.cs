@@ -12,6 +12,8 @@ namespace Zennofen.SpectrumViewer.Tests
     {
         public static string UserFolder { get; } = Path.Combine(Path.GetTempPath(), "spectrum-viewer-tests-" + Guid.NewGuid().ToString("N"));
 
+        public static string SettingsFile { get; } = Path.Combine(UserFolder, "PAS Spectrum Viewer", "Settings.txt");
+
         [OneTimeSetUp]
         public void PointUserFolder()
         {

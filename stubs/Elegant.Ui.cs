@@ -47,17 +47,14 @@ namespace Elegant.Ui
         }
     }
 
+    /// <summary>
+    /// An image of a control in one of its states; the program's images are blank, so none is drawn.
+    /// </summary>
     public class ControlImage
     {
         public ControlImage(string state, Image image)
         {
-            State = state;
-            Image = image;
         }
-
-        public string State { get; }
-
-        public Image Image { get; }
     }
 
     public class ControlImages
@@ -278,13 +275,6 @@ namespace Elegant.Ui
         public bool DialogLauncherButtonVisible { get; set; }
 
         public FlowDirection FlowDirection { get; set; }
-
-        [Browsable(true)]
-        public override string Text
-        {
-            get { return base.Text; }
-            set { base.Text = value; }
-        }
 
         public void BeginInit()
         {

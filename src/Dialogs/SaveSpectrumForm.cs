@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -11,7 +10,6 @@ namespace Zennofen.SpectrumViewer.Dialogs
     /// </summary>
     public class SaveSpectrumForm : Form
     {
-        private IContainer components;
         private Label questionLabel;
         private Button yesButton;
         private Button yesToAllButton;
@@ -19,15 +17,6 @@ namespace Zennofen.SpectrumViewer.Dialogs
         private Button noToAllButton;
         private Button cancelButton;
         private SaveSpectrumDialogResult result = SaveSpectrumDialogResult.Cancel;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (this.components != null))
-            {
-                this.components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {

@@ -621,6 +621,11 @@ namespace Zennofen.SpectrumViewer
 
         private void OnSetUnits(object sender, EventArgs e)
         {
+            // The menu also opens by a right click on its button.
+            if (!HasSelection())
+            {
+                return;
+            }
             KeepUndo();
             List<Spectrum> selected = SelectedSpectra();
             foreach (Spectrum spectrum in selected)

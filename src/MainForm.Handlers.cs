@@ -213,6 +213,17 @@ namespace Zennofen.SpectrumViewer
             UpdatePlots();
         }
 
+        /// <summary>
+        /// Keeps the undo copy, changes each selected spectrum, marks them modified and redraws.
+        /// </summary>
+        private void ChangeSelectedSpectra(Action<Spectrum> change)
+        {
+            KeepUndo();
+            List<Spectrum> selected = SelectedSpectra();
+            selected.ForEach(change);
+            MarkChanged(selected);
+        }
+
         private static CubicSpline SplineOf(double[] x, double[] y)
         {
             CubicSpline spline = new CubicSpline();
@@ -626,13 +637,7 @@ namespace Zennofen.SpectrumViewer
             {
                 return;
             }
-            KeepUndo();
-            List<Spectrum> selected = SelectedSpectra();
-            foreach (Spectrum spectrum in selected)
-            {
-                spectrum.YUnits = (YUnits)((ToolStripItem)sender).Tag;
-            }
-            MarkChanged(selected);
+            ChangeSelectedSpectra(spectrum => spectrum.YUnits = (YUnits)((ToolStripItem)sender).Tag);
         }
 
         private void OnShowCursors(object sender, EventArgs e)
@@ -798,17 +803,8 @@ namespace Zennofen.SpectrumViewer
                 ShowMessage("Cannot divide by zero.");
                 return;
             }
-            KeepUndo();
-            List<Spectrum> selected = SelectedSpectra();
-            foreach (Spectrum spectrum in selected)
-            {
-                for (int i = 0; i < spectrum.Points; i++)
-                {
-                    double y = spectrum.Y[i];
-                    spectrum.Y[i] = operation == "Add" ? y + value : operation == "Subtract" ? y - value : operation == "Multiply" ? y * value : y / value;
-                }
-            }
-            MarkChanged(selected);
+            ChangeSelectedSpectra(spectrum => spectrum.Y = spectrum.Y.Select(y =>
+                operation == "Add" ? y + value : operation == "Subtract" ? y - value : operation == "Multiply" ? y * value : y / value).ToArray());
         }
 
         /// <summary>
@@ -865,19 +861,8 @@ namespace Zennofen.SpectrumViewer
             {
                 return;
             }
-            KeepUndo();
-            List<Spectrum> selected = SelectedSpectra();
-            foreach (Spectrum spectrum in selected)
-            {
-                for (int i = 0; i < spectrum.Points; i++)
-                {
-                    if (spectrum.X[i] >= (double)startBox.Value && spectrum.X[i] <= (double)endBox.Value)
-                    {
-                        spectrum.Y[i] = 0;
-                    }
-                }
-            }
-            MarkChanged(selected);
+            double start = (double)startBox.Value, end = (double)endBox.Value;
+            ChangeSelectedSpectra(spectrum => spectrum.Y = spectrum.Y.Select((y, i) => spectrum.X[i] >= start && spectrum.X[i] <= end ? 0 : y).ToArray());
         }
 
         /// <summary>
@@ -940,17 +925,12 @@ namespace Zennofen.SpectrumViewer
                 ShowMessage(arbitrary.Title + " has arbitrary units: set its units first.");
                 return;
             }
-            KeepUndo();
-            foreach (Spectrum spectrum in selected)
+            ChangeSelectedSpectra(spectrum =>
             {
                 bool absorbance = spectrum.YUnits == YUnits.Absorbance;
-                for (int i = 0; i < spectrum.Points; i++)
-                {
-                    spectrum.Y[i] = absorbance ? 100 * Math.Pow(10, -spectrum.Y[i]) : -Math.Log10(spectrum.Y[i] / 100);
-                }
+                spectrum.Y = spectrum.Y.Select(y => absorbance ? 100 * Math.Pow(10, -y) : -Math.Log10(y / 100)).ToArray();
                 spectrum.YUnits = absorbance ? YUnits.Transmission : YUnits.Absorbance;
-            }
-            MarkChanged(selected);
+            });
         }
 
         /// <summary>
@@ -962,9 +942,7 @@ namespace Zennofen.SpectrumViewer
             {
                 return;
             }
-            KeepUndo();
-            List<Spectrum> selected = SelectedSpectra();
-            foreach (Spectrum spectrum in selected)
+            ChangeSelectedSpectra(spectrum =>
             {
                 int points = spectrum.Points;
                 double step = (spectrum.X[points - 1] - spectrum.X[0]) / (points - 1);
@@ -980,8 +958,7 @@ namespace Zennofen.SpectrumViewer
                 Array.Copy(spectrum.Y, 0, y, before, points);
                 spectrum.X = x;
                 spectrum.Y = y;
-            }
-            MarkChanged(selected);
+            });
         }
 
         private void OnCrop(object sender, EventArgs e)
@@ -998,14 +975,12 @@ namespace Zennofen.SpectrumViewer
                 ShowMessage("The range holds no point of " + outside.Title + ".");
                 return;
             }
-            KeepUndo();
-            foreach (Spectrum spectrum in selected)
+            ChangeSelectedSpectra(spectrum =>
             {
                 int[] kept = Enumerable.Range(0, spectrum.Points).Where(i => spectrum.X[i] >= start && spectrum.X[i] <= end).ToArray();
                 spectrum.Y = kept.Select(i => spectrum.Y[i]).ToArray();
                 spectrum.X = kept.Select(i => spectrum.X[i]).ToArray();
-            }
-            MarkChanged(selected);
+            });
         }
 
         private void OnResetRange(object sender, EventArgs e)
@@ -1231,13 +1206,7 @@ namespace Zennofen.SpectrumViewer
                 ShowMessage("Please enter a number.");
                 return;
             }
-            KeepUndo();
-            List<Spectrum> selected = SelectedSpectra();
-            foreach (Spectrum spectrum in selected)
-            {
-                spectrum.X = spectrum.X.Select(x => x + offset).ToArray();
-            }
-            MarkChanged(selected);
+            ChangeSelectedSpectra(spectrum => spectrum.X = spectrum.X.Select(x => x + offset).ToArray());
         }
 
         private void OnXAxisScale(object sender, EventArgs e)
@@ -1252,13 +1221,7 @@ namespace Zennofen.SpectrumViewer
                 {
                     return;
                 }
-                KeepUndo();
-                List<Spectrum> selected = SelectedSpectra();
-                foreach (Spectrum spectrum in selected)
-                {
-                    spectrum.X = spectrum.X.Select(x => x * dialog.Factor).ToArray();
-                }
-                MarkChanged(selected);
+                ChangeSelectedSpectra(spectrum => spectrum.X = spectrum.X.Select(x => x * dialog.Factor).ToArray());
             }
         }
 

@@ -357,6 +357,7 @@ namespace NationalInstruments.UI.WindowsForms
         private readonly ZedGraphControl zedGraph = new ZedGraphControl { Dock = DockStyle.Fill, IsShowContextMenu = false };
         private GraphInteractionModes interactionMode;
         private XYCursor draggedCursor;
+        private System.Drawing.Point? zoomStart;
 
         public ScatterGraph()
         {
@@ -515,20 +516,27 @@ namespace NationalInstruments.UI.WindowsForms
 
         private bool OnMouseDownEvent(ZedGraphControl sender, MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Left || (interactionMode & GraphInteractionModes.DragCursor) == 0)
+            if (e.Button != MouseButtons.Left)
             {
                 return false;
             }
             Scale scale = zedGraph.GraphPane.XAxis.Scale;
             foreach (XYCursor cursor in Cursors)
             {
-                if (cursor.Visible && Math.Abs(scale.Transform(cursor.XPosition) - e.X) <= 4)
+                if ((interactionMode & GraphInteractionModes.DragCursor) != 0 && cursor.Visible && Math.Abs(scale.Transform(cursor.XPosition) - e.X) <= 4)
                 {
                     draggedCursor = cursor;
                     return true;
                 }
             }
-            return false;
+            // ZedGraph draws its zoom rectangle through gdi32, which Mono lacks, so the zoom drag is taken here.
+            if (ModifierKeys != Keys.None || !zedGraph.GraphPane.Chart.Rect.Contains(e.Location)
+                || (interactionMode & (GraphInteractionModes.ZoomX | GraphInteractionModes.ZoomY)) == 0)
+            {
+                return false;
+            }
+            zoomStart = e.Location;
+            return true;
         }
 
         private bool OnMouseMoveEvent(ZedGraphControl sender, MouseEventArgs e)
@@ -544,9 +552,28 @@ namespace NationalInstruments.UI.WindowsForms
 
         private bool OnMouseUpEvent(ZedGraphControl sender, MouseEventArgs e)
         {
-            bool dragging = draggedCursor != null;
+            bool dragging = draggedCursor != null || zoomStart != null;
+            if (zoomStart != null && Math.Abs(e.X - zoomStart.Value.X) > 1 && Math.Abs(e.Y - zoomStart.Value.Y) > 1)
+            {
+                ZoomTo(zedGraph.GraphPane.XAxis.Scale, zoomStart.Value.X, e.X, GraphInteractionModes.ZoomX);
+                ZoomTo(zedGraph.GraphPane.YAxis.Scale, zoomStart.Value.Y, e.Y, GraphInteractionModes.ZoomY);
+                zedGraph.AxisChange();
+                OnZoom(zedGraph, null, null);
+                zedGraph.Invalidate();
+            }
             draggedCursor = null;
+            zoomStart = null;
             return dragging;
+        }
+
+        private void ZoomTo(Scale scale, int from, int to, GraphInteractionModes mode)
+        {
+            if ((interactionMode & mode) != 0)
+            {
+                double start = scale.ReverseTransform(from), end = scale.ReverseTransform(to);
+                scale.Min = Math.Min(start, end);
+                scale.Max = Math.Max(start, end);
+            }
         }
     }
 }

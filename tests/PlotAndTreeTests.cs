@@ -54,6 +54,23 @@ namespace Zennofen.SpectrumViewer.Tests
         }
 
         [Test]
+        public void DraggingOverTheGraphZoomsToTheDraggedRectangle()
+        {
+            OpenSpectrum("a.txt", X, Y);
+            ZedGraphControl graph = window.Get<ScatterGraph>("graphCtrl").Controls.OfType<ZedGraphControl>().Single();
+            graph.Refresh();
+            void Mouse(string method, double x, double y) => Raise(graph, method, new MouseEventArgs(MouseButtons.Left, 1,
+                (int)graph.GraphPane.XAxis.Scale.Transform(x), (int)graph.GraphPane.YAxis.Scale.Transform(y), 0));
+            Mouse("OnMouseDown", 2, 5);
+            Mouse("OnMouseMove", 6, 2);
+            Mouse("OnMouseUp", 6, 2);
+
+            Assert.That(RangeOf("xAxis"), Is.EqualTo(new double[] { 2, 6 }).Within(0.1));
+            Assert.That(RangeOf("yAxis"), Is.EqualTo(new double[] { 2, 5 }).Within(0.1));
+            Assert.That(window.Form.Visible);
+        }
+
+        [Test]
         public void ShowGridLinesTogglesTheGridOfBothAxes()
         {
             window.Click("showGridButton");

@@ -21,6 +21,20 @@ namespace Zennofen.SpectrumViewer.Tests
                 .Invoke(target, new[] { arguments });
         }
 
+        /// <summary>
+        /// Drags the left mouse button over the graph between two points given in the axes' values.
+        /// </summary>
+        private void Drag(double fromX, double fromY, double toX, double toY)
+        {
+            ZedGraphControl graph = window.Get<ScatterGraph>("graphCtrl").Controls.OfType<ZedGraphControl>().Single();
+            graph.Refresh();
+            void Mouse(string method, double x, double y) => Raise(graph, method, new MouseEventArgs(MouseButtons.Left, 1,
+                (int)graph.GraphPane.XAxis.Scale.Transform(x), (int)graph.GraphPane.YAxis.Scale.Transform(y), 0));
+            Mouse("OnMouseDown", fromX, fromY);
+            Mouse("OnMouseMove", toX, toY);
+            Mouse("OnMouseUp", toX, toY);
+        }
+
         private ScatterPlot PlotOf(int row) => (ScatterPlot)window.Tree.Nodes[row].Tag;
 
         private double[] RangeOf(string axis) => new[] { window.Get<Axis>(axis).Range.Minimum, window.Get<Axis>(axis).Range.Maximum };
@@ -57,13 +71,7 @@ namespace Zennofen.SpectrumViewer.Tests
         public void DraggingOverTheGraphZoomsToTheDraggedRectangle()
         {
             OpenSpectrum("a.txt", X, Y);
-            ZedGraphControl graph = window.Get<ScatterGraph>("graphCtrl").Controls.OfType<ZedGraphControl>().Single();
-            graph.Refresh();
-            void Mouse(string method, double x, double y) => Raise(graph, method, new MouseEventArgs(MouseButtons.Left, 1,
-                (int)graph.GraphPane.XAxis.Scale.Transform(x), (int)graph.GraphPane.YAxis.Scale.Transform(y), 0));
-            Mouse("OnMouseDown", 2, 5);
-            Mouse("OnMouseMove", 6, 2);
-            Mouse("OnMouseUp", 6, 2);
+            Drag(2, 5, 6, 2);
 
             Assert.That(RangeOf("xAxis"), Is.EqualTo(new double[] { 2, 6 }).Within(0.1));
             Assert.That(RangeOf("yAxis"), Is.EqualTo(new double[] { 2, 5 }).Within(0.1));
@@ -124,13 +132,7 @@ namespace Zennofen.SpectrumViewer.Tests
             Assert.That(cursor1.Visible && cursor2.Visible);
             Assert.That(new[] { cursor1.XPosition, cursor2.XPosition }, Is.EqualTo(new double[] { 2, 8 }));
 
-            ZedGraphControl graph = window.Get<ScatterGraph>("graphCtrl").Controls.OfType<ZedGraphControl>().Single();
-            graph.Refresh();
-            void Mouse(string method, double x) => Raise(graph, method, new MouseEventArgs(MouseButtons.Left, 1,
-                (int)graph.GraphPane.XAxis.Scale.Transform(x), (int)graph.GraphPane.Chart.Rect.Top + 20, 0));
-            Mouse("OnMouseDown", 8);
-            Mouse("OnMouseMove", 6.3);
-            Mouse("OnMouseUp", 6.3);
+            Drag(8, 5, 6.3, 5);
             Assert.That(cursor2.XPosition, Is.EqualTo(6));
             Assert.That(endBox.Value, Is.EqualTo(6));
 

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Elegant.Ui;
 using NUnit.Framework;
 using Zennofen.Raman.Devices;
@@ -65,7 +67,8 @@ namespace Zennofen.SpectrumViewer.Tests
             double[] data = (double[])Line.Clone();
             SavitskyGolay.Derivative(data, 5, 2, 1);
 
-            Assert.That(data.Skip(2).Take(7), Is.All.EqualTo(1).Within(1e-9));
+            // Both ends are padded with their own end value, so a line's derivative is symmetric.
+            Assert.That(data, Is.EqualTo(new[] { 0.5, 0.8, 1, 1, 1, 1, 1, 1, 1, 0.8, 0.5 }).Within(1e-9));
         }
 
         [Test]
@@ -79,6 +82,19 @@ namespace Zennofen.SpectrumViewer.Tests
             Assert.That(spline.Interpolate(x), Is.EqualTo(new[] { 10, 6, 2.0 }).Within(1e-9));
             Assert.That(x, Is.EqualTo(new[] { 4.5, 2.5, 0.5 }));
             Assert.Throws<ArgumentException>(() => spline.Interpolate(new[] { 5, 10.5 }));
+            Assert.That(spline.Interpolate(new[] { 4.5 }), Is.EqualTo(new[] { 10.0 }).Within(1e-9));
+            Assert.That(spline.Interpolate(new double[0]), Is.Empty);
+        }
+
+        [Test]
+        public void PolynomialFitDividesChiSquaredByTheDegreesOfFreedom()
+        {
+            // y = 0, 1, 0, 1, 0 has the quadratic fit 24/35 - (x - 2)^2 / 7, residuals summing to
+            // 32/35 in square, a weight of about 1 and 5 - 3 degrees of freedom.
+            PolynomialFit.Fit(new double[] { 0, 1, 2, 3, 4 }, new double[] { 0, 1, 0, 1, 0 }, 2, out double[] coefficients, out double chiSqr);
+
+            Assert.That(coefficients, Is.EqualTo(new[] { 4.0 / 35, 4.0 / 7, -1.0 / 7 }).Within(1e-9));
+            Assert.That(chiSqr, Is.EqualTo(16.0 / 35).Within(1e-6));
         }
 
         private static byte[] SpcHeader(byte flags, byte version, byte exponent, int points, double first, double last)
@@ -154,6 +170,58 @@ namespace Zennofen.SpectrumViewer.Tests
                 "##XYDATA=(X++(Y..Y))", "1 5 6 7", "##END=" });
 
             Assert.That(Assert.Throws<IOException>(() => new JcampFile().ReadFile(path)).Message, Does.Contain("More data points than declared"));
+        }
+
+        [Test]
+        public void JcampPassesOverEmptyLinesAndKeepsTheLastOfARepeatedLabel()
+        {
+            string path = MainWindow.DataPath("comments.dx");
+            File.WriteAllLines(path, new[] { "##TITLE=t", "", "##$COMMENT=a", "##$COMMENT=b", "##XFACTOR=1", "##YFACTOR=1", "##FIRSTX=1",
+                "##LASTX=2", "##NPOINTS=2", "##XYDATA=(X++(Y..Y))", "1 5 6", "##END=" });
+            JcampFile file = new JcampFile();
+            file.ReadFile(path);
+
+            Assert.That(file.X, Is.EqualTo(new double[] { 1, 2 }));
+            Assert.That(file.Y, Is.EqualTo(new double[] { 5, 6 }));
+        }
+
+        [Test]
+        public void FilesKeepDotDecimalsUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                double[] x = { 1.5, 2.5 };
+                string text = MainWindow.DataPath("dots.txt");
+                using (TextFile file = new TextFile(text, true))
+                {
+                    file.WriteData(x, new[] { 0.25, 0.75 });
+                }
+                using (TextFile file = new TextFile(text, FileAccess.Read))
+                {
+                    file.ReadData(out double[,][] data, false, out string[] headings);
+                    Assert.That(data[0, 0], Is.EqualTo(x));
+                    Assert.That(data[0, 1], Is.EqualTo(new[] { 0.25, 0.75 }));
+                }
+
+                string mass = MainWindow.DataPath("mass.dx");
+                JcampFile.WriteFile(mass, new Spectrum(x, new[] { 50.5, 101.0 }) { XUnits = XUnits.Mass });
+                JcampFile jcamp = new JcampFile();
+                jcamp.ReadFile(mass);
+                Assert.That(jcamp.X, Is.EqualTo(x));
+                Assert.That(jcamp.Y, Is.EqualTo(new[] { 50, 100.0 }).Within(1e-9));
+
+                string asc = MainWindow.DataPath("dots.asc");
+                File.WriteAllLines(asc, new[] { "Start Time\tnone", "Mass\tCurrent", "-\t-", "1.5\t0.25" });
+                Spectrum scan = new AscFile(asc).ReadData().Single();
+                Assert.That(scan.X, Is.EqualTo(new[] { 1.5 }));
+                Assert.That(scan.Y, Is.EqualTo(new[] { 0.25 }));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Test]

@@ -176,9 +176,9 @@ namespace Zennofen.SpectrumViewer.Calculation
             // Is the input xValue array in ascending (or descending order)?  If yes (or descending) then we can exploit
             // the significantly faster search method in the looping code, below
             bool descendingOrder = false;
-            // Index 1 is read here, so at least two x values must be supplied. Only the first pair
-            // decides the direction. A later inconsistency is caught by the order scan below.
-            if (xValues[1] < xValues[0])
+            // Only the first pair decides the direction. A later inconsistency is caught by the
+            // order scan below. A single x value, or none, has no direction.
+            if (xValues.Length > 1 && xValues[1] < xValues[0])
             {
                 // This reverses the caller's array in place. It is reversed back at the end, so
                 // the caller sees the same order on return, together with the matching yValues.
@@ -187,7 +187,8 @@ namespace Zennofen.SpectrumViewer.Calculation
             }
 
             // then check for random order: every x value must be strictly greater than the one before it.
-            bool randomOrder = false;	// Set to true if we detect a random order in the x array
+            // One x value or none takes the per-value path, as the sweep below reads xValues[0].
+            bool randomOrder = xValues.Length < 2;	// Set to true if we detect a random order in the x array
             for (int loop = 0; loop < xValues.Length - 1; loop++)
             {
                 // Repeated x values also count as random order. They then take the per-value

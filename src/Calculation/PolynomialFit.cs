@@ -128,7 +128,7 @@ namespace Zennofen.SpectrumViewer.Calculation
             }
 
             // Divide by the number of degrees of freedom and the data point weighting factor
-            chiSqr /= (yData.Length - coefCount + 1) * yDataNoise;
+            chiSqr /= (yData.Length - coefCount) * yDataNoise;
         }
 
         /// <summary>

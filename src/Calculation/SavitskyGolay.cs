@@ -147,7 +147,7 @@ namespace Zennofen.SpectrumViewer.Calculation
             for (int i = 0; i < shift; i++)
             {
                 extendedArray[i] = extendedArray[shift];
-                extendedArray[data.Length + 2 * shift - 1 - i] = extendedArray[data.Length - 1];
+                extendedArray[data.Length + 2 * shift - 1 - i] = extendedArray[data.Length + shift - 1];
             }
             //assign separate arrays to avoid overlapping problems
             double[] tempData = (double[])extendedArray.Clone();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Zennofen.SpectrumViewer.Data
 {
@@ -89,10 +90,10 @@ namespace Zennofen.SpectrumViewer.Data
                         double value;
                         // Any unrecognised first field that is not a number aborts the whole read
                         // with an exception, rather than setting Error.
-                        if (double.TryParse(fields[0], out value))
+                        if (double.TryParse(fields[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
                         {
                             double current;
-                            if (!double.TryParse(fields[1], out current))
+                            if (!double.TryParse(fields[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out current))
                                 throw new Exception(string.Format("Could not read current at line {0}", i + 1));
                             if (masses == null) throw new Exception(string.Format("Start time not established before data at line {0}", i + 1));
                             masses.Add(value);

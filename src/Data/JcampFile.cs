@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -265,17 +266,19 @@ namespace Zennofen.SpectrumViewer.Data
 
 			using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read)) {
 				using (StreamReader sr = new StreamReader(stream)) {
+					// Every ## line is counted, stored or not, to find the data block below.
+					int labels = 0;
 					// follow the header    
 					while (!sr.EndOfStream) {
 						string line = sr.ReadLine();
-						if (line[0] == '#' && line[1] == '#') {
+						if (line.StartsWith("##")) {
+							labels++;
 							line = line.Substring(2);
-							string[] values = line.Split(new[] { '=' });
+							// Split at the first '=' only, so a value may hold '=' itself.
+							string[] values = line.Split(new[] { '=' }, 2);
 							if (values.Length == 2) {
-								// Add throws on a label that appears twice. A line whose value
-								// itself contains '=' splits into more than two parts and is not
-								// stored.
-								_fileMap.Add(values[0].Trim(), values[1].Trim());
+								// A label that appears twice keeps its last value.
+								_fileMap[values[0].Trim()] = values[1].Trim();
 							}
 						}
 					}
@@ -287,16 +290,17 @@ namespace Zennofen.SpectrumViewer.Data
 
 					// follow the header until we reach the end point, so we find our way in the data block
 					while (!sr.EndOfStream) {
-						string line = sr.ReadLine();
-						if (line[0] == '#' && line[1] == '#') {
+						// The reader took a byte-order mark off the first read only, so it is
+						// trimmed here.
+						string line = sr.ReadLine().TrimStart('\uFEFF');
+						if (line.StartsWith("##")) {
 							header++;
 						}
 
-						// Stop once every header label except the last has been passed, which
-						// leaves the reader at the first data line after the XYDATA or PEAK TABLE
-						// label. This depends on ##END= being in the map as the last label and on
-						// each ## line having been stored as exactly one entry.
-						if (header == _fileMap.Count - 1) {
+						// Stop once every ## line except the last has been passed, which leaves
+						// the reader at the first data line after the XYDATA or PEAK TABLE label.
+						// This depends on ##END= being the last ## line.
+						if (header == labels - 1) {
 							break;
 						}
 					}
@@ -340,8 +344,8 @@ namespace Zennofen.SpectrumViewer.Data
 								if (count >= points) {
 									throw new IOException("The file has an unexpected format.  More data points than declared.");
 								}
-								_x[count] = double.Parse(xString);
-								_y[count++] = double.Parse(yString);
+								_x[count] = double.Parse(xString, CultureInfo.InvariantCulture);
+								_y[count++] = double.Parse(yString, CultureInfo.InvariantCulture);
 							}
 						}
 
@@ -372,8 +376,8 @@ namespace Zennofen.SpectrumViewer.Data
 							_x = new double[points];
 							_y = new double[points];
 
-							_x[0] = double.Parse(_fileMap["FIRSTX"]);
-							_x[points - 1] = double.Parse(_fileMap["LASTX"]);
+							_x[0] = double.Parse(_fileMap["FIRSTX"], CultureInfo.InvariantCulture);
+							_x[points - 1] = double.Parse(_fileMap["LASTX"], CultureInfo.InvariantCulture);
 
 							// Needs at least two points. With one point this divides by zero.
 							double dx = (_x[points - 1] - _x[0]) / (points - 1);
@@ -401,12 +405,12 @@ namespace Zennofen.SpectrumViewer.Data
 								// over 1801 points gives dx = 2.
 								for (int j = 1; j < lineSplit.Length; j++) {
 									double yValue;
-									bool success = double.TryParse(lineSplit[j], out yValue);
+									bool success = double.TryParse(lineSplit[j], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out yValue);
 									if (success) {
 										if (count >= points) {
 											throw new IOException("The file has an unexpected format.  More data points than declared.");
 										}
-										_y[count++] = double.Parse(lineSplit[j]);
+										_y[count++] = double.Parse(lineSplit[j], CultureInfo.InvariantCulture);
 									}
 									else {
 										throw new IOException($"A y value an unexpected format ({lineSplit[j]}).");
@@ -416,12 +420,12 @@ namespace Zennofen.SpectrumViewer.Data
 
 							double xFactor = 1;
 							if (_fileMap.ContainsKey("XFACTOR")) {
-								xFactor = double.Parse(_fileMap["XFACTOR"]);
+								xFactor = double.Parse(_fileMap["XFACTOR"], CultureInfo.InvariantCulture);
 							}
 
 							double yFactor = 1;
 							if (_fileMap.ContainsKey("YFACTOR")) {
-								yFactor = double.Parse(_fileMap["YFACTOR"]);
+								yFactor = double.Parse(_fileMap["YFACTOR"], CultureInfo.InvariantCulture);
 							}
 
 							// The factors are applied after all values are read, so FIRSTX and
@@ -527,15 +531,15 @@ namespace Zennofen.SpectrumViewer.Data
 					w.WriteLine("##YFACTOR=1");
 					// DELTAX is taken from the first two points only, so writing needs at least
 					// two points and assumes even spacing.
-					w.WriteLine("##DELTAX={0:F6}", spectrum.X[1] - spectrum.X[0]);
-					w.WriteLine("##FIRSTX={0:F6}", spectrum.X[0]);
-					w.WriteLine("##LASTX={0:F6}", spectrum.X[spectrum.Points - 1]);
-					w.WriteLine("##FIRSTY={0:F6}", spectrum.Y[0]);
-					w.WriteLine("##LASTY={0:F6}", spectrum.Y[spectrum.Points - 1]);
-					w.WriteLine("##MAXX={0:F6}", spectrum.X[spectrum.Points - 1]);
-					w.WriteLine("##MINX={0:F6}", spectrum.X[0]);
-					w.WriteLine("##MAXY={0:F6}", spectrum.MaxY);
-					w.WriteLine("##MINY={0:F6}", spectrum.MinY);
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##DELTAX={0:F6}", spectrum.X[1] - spectrum.X[0]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##FIRSTX={0:F6}", spectrum.X[0]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##LASTX={0:F6}", spectrum.X[spectrum.Points - 1]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##FIRSTY={0:F6}", spectrum.Y[0]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##LASTY={0:F6}", spectrum.Y[spectrum.Points - 1]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##MAXX={0:F6}", spectrum.X[spectrum.Points - 1]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##MINX={0:F6}", spectrum.X[0]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##MAXY={0:F6}", spectrum.MaxY));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##MINY={0:F6}", spectrum.MinY));
 					w.WriteLine("##NPOINTS={0}", spectrum.Points);
 					// Only this layout is written, and it is the only XYDATA layout ReadFile
 					// accepts.
@@ -545,9 +549,9 @@ namespace Zennofen.SpectrumViewer.Data
 					// Each line holds the x of its first value followed by up to five y values.
 					// The inner break stops mid-line on the last point.
 					while (n < spectrum.Points) {
-						w.Write("{0:F6}", spectrum.X[n]);
+						w.Write(string.Format(CultureInfo.InvariantCulture, "{0:F6}", spectrum.X[n]));
 						for (int i = 0; i < 5; i++) {
-							w.Write(" {0:F6}", spectrum.Y[n++]);
+							w.Write(string.Format(CultureInfo.InvariantCulture, " {0:F6}", spectrum.Y[n++]));
 							if (n == spectrum.Points) {
 								break;
 							}
@@ -598,13 +602,13 @@ namespace Zennofen.SpectrumViewer.Data
 					w.WriteLine("##YUNITS=RELATIVE INTENSITY");
 					w.WriteLine("##XFACTOR=1");
 					w.WriteLine("##YFACTOR=1");
-					w.WriteLine("##FIRSTX={0:G5}", spectrum.X[0]);
-					w.WriteLine("##LASTX={0:G5}", spectrum.X[spectrum.Points - 1]);
-					w.WriteLine("##FIRSTY={0:G5}", spectrum.Y[0]);
-					w.WriteLine("##MAXX={0:G5}", spectrum.X[spectrum.Points - 1]);
-					w.WriteLine("##MINX={0:G5}", spectrum.X[0]);
-					w.WriteLine("##MAXY={0:G5}", spectrum.MaxY);
-					w.WriteLine("##MINY={0:G5}", spectrum.MinY);
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##FIRSTX={0:G5}", spectrum.X[0]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##LASTX={0:G5}", spectrum.X[spectrum.Points - 1]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##FIRSTY={0:G5}", spectrum.Y[0]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##MAXX={0:G5}", spectrum.X[spectrum.Points - 1]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##MINX={0:G5}", spectrum.X[0]));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##MAXY={0:G5}", spectrum.MaxY));
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "##MINY={0:G5}", spectrum.MinY));
 					w.WriteLine("##NPOINTS={0}", spectrum.Points);
 					// Matches the PEAK TABLE branch of ReadFile, which splits entries on spaces
 					// and each entry on its comma.
@@ -615,7 +619,7 @@ namespace Zennofen.SpectrumViewer.Data
 						// Up to four "x,y" pairs per line, separated by single spaces. A line that
 						// ends early through the break keeps a trailing space.
 						for (int i = 0; i < 4; i++) {
-							w.Write("{0:G5},{1:G5}", spectrum.X[n], spectrum.Y[n++]);
+							w.Write(string.Format(CultureInfo.InvariantCulture, "{0:G5},{1:G5}", spectrum.X[n], spectrum.Y[n++]));
 							if (i < 3) {
 								w.Write(" ");
 							}

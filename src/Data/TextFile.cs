@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -22,7 +23,11 @@ namespace Zennofen.SpectrumViewer.Data
 		public TextFile(string fileName, FileAccess requiredAccess)
 		{
 			this.fileStream = new FileStream(fileName, FileMode.Open, requiredAccess);
-            this.reader = new StreamReader(this.fileStream);
+            // A write-only file gets no reader, as a reader needs a readable stream.
+            if (this.fileStream.CanRead)
+            {
+                this.reader = new StreamReader(this.fileStream);
+            }
 		}
 
         /// <summary>
@@ -52,9 +57,10 @@ namespace Zennofen.SpectrumViewer.Data
             sameXAxis = true;
             traceCount = 0;
             pointCount = null;
-            // Moving the stream position alone does not reset the reader; it works here only when
-            // this is the first read since the file was opened.
+            // Moving the stream position alone does not reset the reader, so its buffer is
+            // discarded too, for a second read on the same instance.
             fileStream.Position = 0;
+            reader.DiscardBufferedData();
 
             // Determine the number of rows.
             int rowCount = 0;
@@ -103,7 +109,7 @@ namespace Zennofen.SpectrumViewer.Data
                     {
                         if (!string.IsNullOrEmpty(lineFields[j]))
                         {
-                            if (!double.TryParse(lineFields[j], out number))
+                            if (!double.TryParse(lineFields[j], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number))
                             {
                                 return false;
                             }
@@ -115,7 +121,7 @@ namespace Zennofen.SpectrumViewer.Data
                 {
                     for (int i = 0; i < lineFields.Length; i++)
                     {
-                        if (!double.TryParse(lineFields[i], out number))
+                        if (!double.TryParse(lineFields[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number))
                         {
                             return false;
                         }
@@ -251,7 +257,7 @@ namespace Zennofen.SpectrumViewer.Data
                     {
                         int point = row - offset;
                         fields = line.Split(separator);
-                        data[0, 0][point] = double.Parse(fields[0]);
+                        data[0, 0][point] = double.Parse(fields[0], CultureInfo.InvariantCulture);
                         for (i = 1; i < n; i++)
                         {
                             // Every trace receives its own copy of the x values, so changing one
@@ -260,7 +266,7 @@ namespace Zennofen.SpectrumViewer.Data
                         }
                         for (i = 0; i < n; i++)
                         {
-                            data[i, 1][point] = double.Parse(fields[i + 1]);
+                            data[i, 1][point] = double.Parse(fields[i + 1], CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -299,8 +305,8 @@ namespace Zennofen.SpectrumViewer.Data
                     {
                         if (point < np[2 * i])
                         {
-                            data[i, 0][point] = double.Parse(fields[2 * i]);
-                            data[i, 1][point] = double.Parse(fields[2 * i + 1]);
+                            data[i, 0][point] = double.Parse(fields[2 * i], CultureInfo.InvariantCulture);
+                            data[i, 1][point] = double.Parse(fields[2 * i + 1], CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -338,7 +344,7 @@ namespace Zennofen.SpectrumViewer.Data
             {
                 for (int i = 0; i < x.Length; i++)
                 {
-                    writer.WriteLine("{0:G8}\t{1:G8}", x[i], y[i]);
+                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:G8}\t{1:G8}", x[i], y[i]));
                 }
             }
         }
@@ -370,10 +376,10 @@ namespace Zennofen.SpectrumViewer.Data
 
                 for (int i = 0; i < count; i++)
                 {
-                    writer.Write("{0:G8}", x[i]);
+                    writer.Write(string.Format(CultureInfo.InvariantCulture, "{0:G8}", x[i]));
                     for (int j = 0; j < n; j++)
                     {
-                        writer.Write("\t{0:G8}", y[j][i]);
+                        writer.Write(string.Format(CultureInfo.InvariantCulture, "\t{0:G8}", y[j][i]));
                     }
                     writer.WriteLine();
                 }

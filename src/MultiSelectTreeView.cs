@@ -200,7 +200,8 @@ namespace Zennofen.SpectrumViewer
             {
                 Queue<TreeNode> nodes = new Queue<TreeNode>();
                // Operate within the same TreeView
-                TreeNode startNode = this.firstNode;
+                // A shift-click that comes first has no anchor yet, so it starts from the clicked node.
+                TreeNode startNode = this.firstNode ?? e.Node;
                 TreeNode endNode = e.Node;
 
                 // The range is formed only when both nodes are siblings: both roots, or the end

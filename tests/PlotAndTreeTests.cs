@@ -144,6 +144,28 @@ namespace Zennofen.SpectrumViewer.Tests
         }
 
         [Test]
+        public void AShiftClickThatComesFirstSelectsTheClickedSpectrumAndTheNextOneTheRun()
+        {
+            window.Open(MainWindow.TextFile("a.txt", X, Y), MainWindow.TextFile("b.txt", X, Y), MainWindow.TextFile("c.txt", X, Y));
+            // Mono's X11 driver keeps the keys that are held in this table, which ModifierKeys reads.
+            object keyboard = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            byte[] keys = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
+            keys[(int)Keys.ShiftKey] = 0x80;
+            try
+            {
+                window.Tree.SelectedNode = window.Tree.Nodes[1];
+                Assert.That(window.Tree.SelectedNodes, Is.EqualTo(new[] { window.Tree.Nodes[1] }));
+
+                window.Tree.SelectedNode = window.Tree.Nodes[2];
+                Assert.That(window.Tree.SelectedNodes, Is.EqualTo(new[] { window.Tree.Nodes[1], window.Tree.Nodes[2] }));
+            }
+            finally
+            {
+                keys[(int)Keys.ShiftKey] = 0;
+            }
+        }
+
+        [Test]
         public void ARightClickSelectsTheSpectrumUnderTheMouse()
         {
             OpenSpectrum("a.txt", X, Y);

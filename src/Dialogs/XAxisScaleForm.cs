@@ -139,6 +139,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             this.cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.cancelButton.DialogResult = DialogResult.Cancel;
+            this.cancelButton.CausesValidation = false;
             this.cancelButton.Location = new Point(210, 0x7c);
             this.cancelButton.Name = "cancelButton";
             this.cancelButton.Size = new Size(0x4b, 0x17);
@@ -327,7 +328,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
 
         /// <summary>
         /// Empty text counts as "0", so a cleared box does not hold focus. Cancelling keeps focus
-        /// in the box until its text parses.
+        /// in the box until its text parses; the Cancel button does not validate, so it still closes.
         /// </summary>
         private void OnValidating(object sender, CancelEventArgs e)
         {

@@ -211,7 +211,8 @@ namespace Zennofen.SpectrumViewer.Dialogs
         }
 
         /// <summary>
-        /// A zero peak is the only rejected input, since zero would make Factor 0.
+        /// A zero peak is rejected, since zero would make Factor 0, and so is a stretch that
+        /// would make Factor zero or negative.
         /// </summary>
         private void OnOk(object sender, EventArgs e)
         {
@@ -221,6 +222,10 @@ namespace Zennofen.SpectrumViewer.Dialogs
             if (this.peakNumericUpDown.Value == 0)
             {
                 error = "Peak position target must be greater than zero.";
+            }
+            else if (this.Factor <= 0)
+            {
+                error = "Stretch value must be greater than minus the peak position target.";
             }
 
             if (error != "")

@@ -57,7 +57,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // calculateFactorRadioButton
             // 
             this.calculateFactorRadioButton.AutoSize = true;
-            this.calculateFactorRadioButton.Location = new Point(0x16, 0x17);
+            this.calculateFactorRadioButton.Location = new Point(22, 23);
             this.calculateFactorRadioButton.Name = "calculateFactorRadioButton";
             this.calculateFactorRadioButton.Size = new Size(14, 13);
             this.calculateFactorRadioButton.TabIndex = 0;
@@ -70,7 +70,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // enterFactorRadioButton
             // 
             this.enterFactorRadioButton.AutoSize = true;
-            this.enterFactorRadioButton.Location = new Point(0x16, 0x53);
+            this.enterFactorRadioButton.Location = new Point(22, 83);
             this.enterFactorRadioButton.Name = "enterFactorRadioButton";
             this.enterFactorRadioButton.Size = new Size(14, 13);
             this.enterFactorRadioButton.TabIndex = 1;
@@ -83,9 +83,9 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // label1
             // 
             this.label1.AutoSize = true;
-            this.label1.Location = new Point(0x2a, 0x17);
+            this.label1.Location = new Point(42, 23);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x39, 13);
+            this.label1.Size = new Size(57, 13);
             this.label1.TabIndex = 2;
             this.label1.Text = "Reference";
 
@@ -94,9 +94,9 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // label2
             // 
             this.label2.AutoSize = true;
-            this.label2.Location = new Point(0x2a, 0x30);
+            this.label2.Location = new Point(42, 48);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x2a, 13);
+            this.label2.Size = new Size(42, 13);
             this.label2.TabIndex = 3;
             this.label2.Text = "Sample";
 
@@ -105,9 +105,9 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // label3
             // 
             this.label3.AutoSize = true;
-            this.label3.Location = new Point(0x2a, 0x53);
+            this.label3.Location = new Point(42, 83);
             this.label3.Name = "label3";
-            this.label3.Size = new Size(0x25, 13);
+            this.label3.Size = new Size(37, 13);
             this.label3.TabIndex = 6;
             this.label3.Text = "Factor";
 
@@ -117,9 +117,9 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             this.calculateFactorPanel.Controls.Add(this.sampleTextBox);
             this.calculateFactorPanel.Controls.Add(this.referenceTextBox);
-            this.calculateFactorPanel.Location = new Point(0x69, 0x13);
+            this.calculateFactorPanel.Location = new Point(105, 19);
             this.calculateFactorPanel.Name = "calculateFactorPanel";
-            this.calculateFactorPanel.Size = new Size(0xa4, 0x33);
+            this.calculateFactorPanel.Size = new Size(164, 51);
             this.calculateFactorPanel.TabIndex = 8;
 
 
@@ -128,9 +128,9 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             this.enterFactorPanel.Controls.Add(this.factorTextBox);
             this.enterFactorPanel.Enabled = false;
-            this.enterFactorPanel.Location = new Point(0x68, 0x4e);
+            this.enterFactorPanel.Location = new Point(104, 78);
             this.enterFactorPanel.Name = "enterFactorPanel";
-            this.enterFactorPanel.Size = new Size(0xa5, 0x1a);
+            this.enterFactorPanel.Size = new Size(165, 26);
             this.enterFactorPanel.TabIndex = 9;
 
 
@@ -140,9 +140,9 @@ namespace Zennofen.SpectrumViewer.Dialogs
             this.cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.cancelButton.DialogResult = DialogResult.Cancel;
             this.cancelButton.CausesValidation = false;
-            this.cancelButton.Location = new Point(210, 0x7c);
+            this.cancelButton.Location = new Point(210, 124);
             this.cancelButton.Name = "cancelButton";
-            this.cancelButton.Size = new Size(0x4b, 0x17);
+            this.cancelButton.Size = new Size(75, 23);
             this.cancelButton.TabIndex = 11;
             this.cancelButton.Text = "Cancel";
             this.cancelButton.UseVisualStyleBackColor = true;
@@ -152,9 +152,9 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // okButton
             // 
             this.okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.okButton.Location = new Point(0x81, 0x7c);
+            this.okButton.Location = new Point(129, 124);
             this.okButton.Name = "okButton";
-            this.okButton.Size = new Size(0x4b, 0x17);
+            this.okButton.Size = new Size(75, 23);
             this.okButton.TabIndex = 10;
             this.okButton.Text = "OK";
             this.okButton.UseVisualStyleBackColor = true;
@@ -166,7 +166,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             this.referenceTextBox.Location = new Point(3, 1);
             this.referenceTextBox.Name = "referenceTextBox";
-            this.referenceTextBox.Size = new Size(0x9e, 20);
+            this.referenceTextBox.Size = new Size(158, 20);
             this.referenceTextBox.TabIndex = 0;
             this.referenceTextBox.TextChanged += new EventHandler(this.OnCalculationChanged);
             this.referenceTextBox.Enter += new EventHandler(this.OnTextBoxEnter);
@@ -176,9 +176,9 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             // sampleTextBox
             // 
-            this.sampleTextBox.Location = new Point(3, 0x1a);
+            this.sampleTextBox.Location = new Point(3, 26);
             this.sampleTextBox.Name = "sampleTextBox";
-            this.sampleTextBox.Size = new Size(0x9e, 20);
+            this.sampleTextBox.Size = new Size(158, 20);
             this.sampleTextBox.TabIndex = 1;
             this.sampleTextBox.TextChanged += new EventHandler(this.OnCalculationChanged);
             this.sampleTextBox.Enter += new EventHandler(this.OnTextBoxEnter);
@@ -190,7 +190,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             this.factorTextBox.Location = new Point(4, 2);
             this.factorTextBox.Name = "factorTextBox";
-            this.factorTextBox.Size = new Size(0x9e, 20);
+            this.factorTextBox.Size = new Size(158, 20);
             this.factorTextBox.TabIndex = 2;
             this.factorTextBox.Enter += new EventHandler(this.OnTextBoxEnter);
             this.factorTextBox.Validating += new CancelEventHandler(this.OnValidating);
@@ -201,7 +201,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x129, 0x9f);
+            base.ClientSize = new Size(297, 159);
             base.Controls.Add(this.cancelButton);
             base.Controls.Add(this.okButton);
             base.Controls.Add(this.enterFactorPanel);

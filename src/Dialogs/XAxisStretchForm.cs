@@ -45,9 +45,9 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             this.cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.cancelButton.DialogResult = DialogResult.Cancel;
-            this.cancelButton.Location = new System.Drawing.Point(0xa8, 0x9a);
+            this.cancelButton.Location = new System.Drawing.Point(168, 154);
             this.cancelButton.Name = "cancelButton";
-            this.cancelButton.Size = new System.Drawing.Size(0x4b, 0x17);
+            this.cancelButton.Size = new System.Drawing.Size(75, 23);
             this.cancelButton.TabIndex = 20;
             this.cancelButton.Text = "Cancel";
             this.cancelButton.UseVisualStyleBackColor = true;
@@ -58,12 +58,10 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             this.peakNumericUpDown.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.peakNumericUpDown.DecimalPlaces = 2;
-            this.peakNumericUpDown.Location = new System.Drawing.Point(0x97, 13);
-            int[] bits = new int[4];
-            bits[0] = 0x2710;
-            this.peakNumericUpDown.Maximum = new decimal(bits);
+            this.peakNumericUpDown.Location = new System.Drawing.Point(151, 13);
+            this.peakNumericUpDown.Maximum = 10000;
             this.peakNumericUpDown.Name = "peakNumericUpDown";
-            this.peakNumericUpDown.Size = new System.Drawing.Size(0x5b, 20);
+            this.peakNumericUpDown.Size = new System.Drawing.Size(91, 20);
             this.peakNumericUpDown.TabIndex = 4;
 
 
@@ -72,16 +70,11 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             this.stretchNumericUpDown.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.stretchNumericUpDown.DecimalPlaces = 2;
-            this.stretchNumericUpDown.Location = new System.Drawing.Point(0x97, 0x26);
-            int[] numArray2 = new int[4];
-            numArray2[0] = 0x2710;
-            this.stretchNumericUpDown.Maximum = new decimal(numArray2);
-            int[] numArray3 = new int[4];
-            numArray3[0] = 0x2710;
-            numArray3[3] = -2147483648;
-            this.stretchNumericUpDown.Minimum = new decimal(numArray3);
+            this.stretchNumericUpDown.Location = new System.Drawing.Point(151, 38);
+            this.stretchNumericUpDown.Maximum = 10000;
+            this.stretchNumericUpDown.Minimum = -10000;
             this.stretchNumericUpDown.Name = "stretchNumericUpDown";
-            this.stretchNumericUpDown.Size = new System.Drawing.Size(0x5b, 20);
+            this.stretchNumericUpDown.Size = new System.Drawing.Size(91, 20);
             this.stretchNumericUpDown.TabIndex = 5;
 
 
@@ -89,10 +82,10 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // okButton
             // 
             this.okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.okButton.Location = new System.Drawing.Point(0x56, 0x9a);
+            this.okButton.Location = new System.Drawing.Point(86, 154);
             this.okButton.Name = "okButton";
-            this.okButton.Size = new System.Drawing.Size(0x4b, 0x17);
-            this.okButton.TabIndex = 0x13;
+            this.okButton.Size = new System.Drawing.Size(75, 23);
+            this.okButton.TabIndex = 19;
             this.okButton.Text = "OK";
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Click += new EventHandler(this.OnOk);
@@ -104,7 +97,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(12, 40);
             this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(0x47, 13);
+            this.label2.Size = new System.Drawing.Size(71, 13);
             this.label2.TabIndex = 15;
             this.label2.Text = "Stretch Value";
 
@@ -115,7 +108,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(12, 15);
             this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(0x6a, 13);
+            this.label1.Size = new System.Drawing.Size(106, 13);
             this.label1.TabIndex = 14;
             this.label1.Text = "Peak Position Target";
 
@@ -124,10 +117,10 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // interpolateBox
             // 
             this.interpolateBox.AutoSize = true;
-            this.interpolateBox.Location = new System.Drawing.Point(15, 0x4b);
+            this.interpolateBox.Location = new System.Drawing.Point(15, 75);
             this.interpolateBox.Name = "interpolateBox";
-            this.interpolateBox.Size = new System.Drawing.Size(0x8d, 0x11);
-            this.interpolateBox.TabIndex = 0x15;
+            this.interpolateBox.Size = new System.Drawing.Size(141, 17);
+            this.interpolateBox.TabIndex = 21;
             this.interpolateBox.Text = "Interpolate new y-values";
             this.interpolateBox.UseVisualStyleBackColor = true;
             this.interpolateBox.CheckedChanged += new EventHandler(this.OnInterpolateChanged);
@@ -138,10 +131,10 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             this.spacingBox.AutoSize = true;
             this.spacingBox.Enabled = false;
-            this.spacingBox.Location = new System.Drawing.Point(15, 0x63);
+            this.spacingBox.Location = new System.Drawing.Point(15, 99);
             this.spacingBox.Name = "spacingBox";
-            this.spacingBox.Size = new System.Drawing.Size(150, 0x11);
-            this.spacingBox.TabIndex = 0x16;
+            this.spacingBox.Size = new System.Drawing.Size(150, 17);
+            this.spacingBox.TabIndex = 22;
             this.spacingBox.Text = "Maintain original x-spacing";
             this.spacingBox.UseVisualStyleBackColor = true;
 
@@ -151,7 +144,7 @@ namespace Zennofen.SpectrumViewer.Dialogs
             // 
             base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new System.Drawing.Size(0xfe, 0xbd);
+            base.ClientSize = new System.Drawing.Size(254, 189);
             base.Controls.Add(this.spacingBox);
             base.Controls.Add(this.interpolateBox);
             base.Controls.Add(this.stretchNumericUpDown);

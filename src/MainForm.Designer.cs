@@ -69,7 +69,7 @@ namespace Zennofen.SpectrumViewer {
         private NumericUpDown endBox;
         private Button baselineCorrectionButton;
         private Button baselineSettingsButton;
-        private Button BaselineSettings;
+        private Button baselineAddBandButton;
         private Button baselineClearButton;
         private Separator separator1;
         private Button closeButton;

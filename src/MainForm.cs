@@ -68,7 +68,7 @@ namespace Zennofen.SpectrumViewer
             this.separator4 = new Elegant.Ui.Separator();
             this.baselineCorrectionButton = new Elegant.Ui.Button();
             this.baselineSettingsButton = new Elegant.Ui.Button();
-            this.BaselineSettings = new Elegant.Ui.Button();
+            this.baselineAddBandButton = new Elegant.Ui.Button();
             this.baselineClearButton = new Elegant.Ui.Button();
             this.separator5 = new Elegant.Ui.Separator();
             this.xAxisShiftButton = new Elegant.Ui.Button();
@@ -443,7 +443,7 @@ namespace Zennofen.SpectrumViewer
             this.operationsGroup.Controls.Add( this.separator4 );
             this.operationsGroup.Controls.Add( this.baselineCorrectionButton );
             this.operationsGroup.Controls.Add( this.baselineSettingsButton );
-            this.operationsGroup.Controls.Add( this.BaselineSettings );
+            this.operationsGroup.Controls.Add( this.baselineAddBandButton );
             this.operationsGroup.Controls.Add( this.baselineClearButton );
             this.operationsGroup.Controls.Add( this.separator5 );
             this.operationsGroup.Controls.Add( this.xAxisShiftButton );
@@ -773,20 +773,20 @@ namespace Zennofen.SpectrumViewer
             this.baselineSettingsButton.TabIndex = 12;
             this.baselineSettingsButton.Text = "Baseline Settings";
             // 
-            // BaselineSettings
+            // baselineAddBandButton
             // 
-            this.BaselineSettings.CommandName = "BaselineAddBand";
-            this.BaselineSettings.Id = "2f88a102-1640-4dd7-838a-ce1ff687265c";
-            this.BaselineSettings.InformativenessMaximumLevel = "Elegant.Ui.RibbonGroupButtonInformativenessLevel:SmallImageWithText";
-            this.BaselineSettings.Location = new System.Drawing.Point( 789, 26 );
-            this.BaselineSettings.Name = "BaselineSettings";
-            this.BaselineSettings.ScreenTip.Caption = "Add Band";
-            this.BaselineSettings.ScreenTip.Text = "Add a band to the baseline correction.";
-            this.BaselineSettings.Size = new System.Drawing.Size( 77, 24 );
-            this.BaselineSettings.SmallImages.Images.AddRange( new Elegant.Ui.ControlImage[] {
+            this.baselineAddBandButton.CommandName = "BaselineAddBand";
+            this.baselineAddBandButton.Id = "2f88a102-1640-4dd7-838a-ce1ff687265c";
+            this.baselineAddBandButton.InformativenessMaximumLevel = "Elegant.Ui.RibbonGroupButtonInformativenessLevel:SmallImageWithText";
+            this.baselineAddBandButton.Location = new System.Drawing.Point( 789, 26 );
+            this.baselineAddBandButton.Name = "baselineAddBandButton";
+            this.baselineAddBandButton.ScreenTip.Caption = "Add Band";
+            this.baselineAddBandButton.ScreenTip.Text = "Add a band to the baseline correction.";
+            this.baselineAddBandButton.Size = new System.Drawing.Size( 77, 24 );
+            this.baselineAddBandButton.SmallImages.Images.AddRange( new Elegant.Ui.ControlImage[] {
             new Elegant.Ui.ControlImage( "Normal", ( (System.Drawing.Image)( Zennofen.SpectrumViewer.Properties.Resources.BaselineAddBandSmall ) ) ) } );
-            this.BaselineSettings.TabIndex = 13;
-            this.BaselineSettings.Text = "Add Band";
+            this.baselineAddBandButton.TabIndex = 13;
+            this.baselineAddBandButton.Text = "Add Band";
             // 
             // baselineClearButton
             // 

@@ -14,7 +14,7 @@ namespace Zennofen.SpectrumViewer.Tests
         {
             window.Get<Elegant.Ui.NumericUpDown>("startBox").Value = (decimal)start;
             window.Get<Elegant.Ui.NumericUpDown>("endBox").Value = (decimal)end;
-            window.Click("BaselineSettings");
+            window.Click("baselineAddBandButton");
         }
 
         private static void Set(Form dialog, string name, object value)

@@ -70,9 +70,9 @@ namespace Zennofen.SpectrumViewer
         {
             // Restores colors using the first node's tree, so the list must not be empty and its
             // first entry must belong to a tree.
-            TreeNode firstNode = selectedNodes[0];
-            Color backColor = firstNode.TreeView.BackColor;
-            Color foreColor = firstNode.TreeView.ForeColor;
+            TreeNode firstSelectedNode = selectedNodes[0];
+            Color backColor = firstSelectedNode.TreeView.BackColor;
+            Color foreColor = firstSelectedNode.TreeView.ForeColor;
             node.BackColor = backColor;
             node.ForeColor = foreColor;
             selectedNodes.Remove(node);
@@ -94,14 +94,14 @@ namespace Zennofen.SpectrumViewer
             {
                 return;
             }
-            TreeNode firstNode = selectedNodes[0];
+            TreeNode firstSelectedNode = selectedNodes[0];
 
-            if (firstNode == null)
+            if (firstSelectedNode == null)
             {
                 return;
             }
-            Color backColor = firstNode.TreeView.BackColor;
-            Color foreColor = firstNode.TreeView.ForeColor;
+            Color backColor = firstSelectedNode.TreeView.BackColor;
+            Color foreColor = firstSelectedNode.TreeView.ForeColor;
             foreach (TreeNode node in selectedNodes)
             {
                 if (node != null)

@@ -77,19 +77,16 @@ namespace Zennofen.SpectrumViewer.Calculation
             for (int iPoint = 0; iPoint < xData.Length; iPoint++)
             {
                 CalculatePolynomial(xData[iPoint], coefCount, ref basis);
-                int k = -1;
                 for (int m = 0; m < coefCount; m++)
                 {
                     double weight = basis[m] * averageWeight;
-                    k++;
-                    int j = -1;
                     // Only the lower triangle, l <= m, is accumulated here; the symmetrize step
                     // below fills in the upper half.
                     for (int l = 0; l <= m; l++)
                     {
-                        B[k, ++j] += weight * basis[l];
+                        B[m, l] += weight * basis[l];
                     }
-                    D[k] += yData[iPoint] * weight;
+                    D[m] += yData[iPoint] * weight;
                 }
             }
 
@@ -135,10 +132,10 @@ namespace Zennofen.SpectrumViewer.Calculation
         /// Fills basis with 1, x, x^2, ... up to the given count; basis must already have at least
         /// that length.
         /// </summary>
-        private static void CalculatePolynomial(double xValue, int coefficients, ref double[] basis)
+        private static void CalculatePolynomial(double xValue, int count, ref double[] basis)
         {
             basis[0] = 1.0;
-            for (int i = 1; i < coefficients; i++)
+            for (int i = 1; i < count; i++)
             {
                 basis[i] = basis[i - 1] * xValue;
             }

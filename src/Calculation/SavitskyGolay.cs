@@ -139,7 +139,7 @@ namespace Zennofen.SpectrumViewer.Calculation
 
             // The padding on each side equals the window radius. With 10 points and a window of 5,
             // the extended array holds 14 values.
-            int shift = (int)(windowSize / 2);
+            int shift = windowSize / 2;
             double[] extendedArray = new double[data.Length + 2 * shift];
             Array.Copy(data, 0, extendedArray, shift, data.Length);
             //extend the spectrum first and last values towards the bounderies
